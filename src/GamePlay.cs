@@ -324,6 +324,8 @@ public class GamePlay : MonoBehaviour {
 		}
 		if (GlobalVariables.firstGamePlay) {
 			TutorialPanel.SetActive (true);
+			GlobalVariables.firstGamePlay = false;
+			GlobalVariables.Save3 ();
 		}
 		// The word stays visible for 4 seconds after the last letter, then AnswerText hides it.
 		Invoke ("AnswerText", 4.0f);
@@ -574,11 +576,7 @@ public class GamePlay : MonoBehaviour {
 	public void Dead(){
 		DeadPanel.SetActive(true);
 		AudioListener.pause = true;
-		// continueCount starts at 0 and Continue only lowers it, so the Continue button is always
-		// disabled here.
-		if (continueCount == 0) {
-			DeadPanel.transform.GetChild (2).GetComponent<Button>().interactable = false;//Disables Continue button when continueCount = 0
-		}
+		DeadPanel.transform.GetChild (2).GetComponent<Button>().interactable = continueCount > 0;//Continue is usable while continues are left
 		Time.timeScale = 0;
 	}
 

@@ -522,6 +522,8 @@ public class PowerUpPanelScript : MonoBehaviour {
 
 				Upgrade1.GetComponentInChildren<Text>().text = "Level "+GlobalVariables.u1;
 
+				GlobalVariables.Save2 ();
+
 			}
 			
 
@@ -627,6 +629,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 				int a = GlobalVariables.vq;
 				Vq.GetComponent<Text>().text = "VQ : "+a.ToString();
 
+				GlobalVariables.Save2 ();
 
 			}
 			
@@ -799,7 +802,8 @@ public class PowerUpPanelScript : MonoBehaviour {
 			int a = GlobalVariables.vq;
 			Vq.GetComponent<Text>().text = "VQ : "+a.ToString();
 			
-			
+			GlobalVariables.Save2 ();
+			GlobalVariables.Save3 ();
 		}
 		
 	}

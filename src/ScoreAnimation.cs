@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class ScoreAnimation : MonoBehaviour
 {
-    private float score = 13331f; //Your actual score here
+    private float score; //The run's score, read in Start
     private float scoreToDisplay; //Variable to store the lerped score
     public Text FinalScore;
 
@@ -14,6 +14,7 @@ public class ScoreAnimation : MonoBehaviour
 
     void Start()
     {
+        score = GlobalVariables.currentScore;
         StartCoroutine("CountTo");
     }
 
