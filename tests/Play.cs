@@ -23,11 +23,19 @@ public abstract class Play
 
     protected Play()
     {
+        Relaunch();
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "wordgame-tests", Guid.NewGuid().ToString());
+        Social.best.Clear();
+        UnityEngine.Random.InitState(7);
+    }
+
+    // A new launch of the game on the same save folder.
+    protected static void Relaunch()
+    {
+        string saves = Application.persistentDataPath;
         Engine.Reset();
         foreach (var (field, value) in launch) field.SetValue(null, value);
-        Social.best.Clear();
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "wordgame-tests", Guid.NewGuid().ToString());
-        UnityEngine.Random.InitState(7);
+        Application.persistentDataPath = saves;
         Scenes.Register();
     }
 
