@@ -3,21 +3,27 @@ using Xunit;
 
 public class MenuTests : Play
 {
+    // Opens the menu's story screen and clicks a level's button, as the player does.
+    static void PlayStory(int level)
+    {
+        if (Scene != "Menu") Load("Menu");
+        Host.Click("StoryMode");
+        Host.Click("Level" + level);
+        Engine.Step();
+    }
+
     [Fact]
     public void A_first_launch_plays_the_intro_then_the_menu_opens_its_story_screen()
     {
         Load("Menu");
         Assert.Null(Find("StoryScreen"));
-        Host.Click("StoryMode");
-        Host.Click("Level1");
-        Engine.Step();
+        PlayStory(1);
         Assert.Equal(Scenes.IntroCutScene, Scene);
         Host.Click("Skip");
         Engine.Step();
         Assert.Equal("Menu", Scene);
         Assert.True(Find("StoryScreen").activeSelf);
-        Host.Click("Level1");
-        Engine.Step();
+        PlayStory(1);
         Assert.Equal("Level1", Scene);
     }
 
@@ -31,10 +37,7 @@ public class MenuTests : Play
         GlobalVariables.Save2();
         GlobalVariables.Save4();
         Relaunch();
-        Load("Menu");
-        Host.Click("StoryMode");
-        Host.Click("Level2");
-        Engine.Step();
+        PlayStory(2);
         Assert.Equal("Level2", Scene);
         Assert.Equal((2, 3), (GamePlay.level, GamePlay.stage));
     }
@@ -44,19 +47,12 @@ public class MenuTests : Play
     {
         GlobalVariables.firstStoryMode = false;
         GlobalVariables.level2Unlocked = true;
-        Load("Menu");
-        Host.Click("StoryMode");
-        Host.Click("Level3");
-        Engine.Step();
+        PlayStory(3);
         Assert.Equal("Menu", Scene);
-        Host.Click("Level2");
-        Engine.Step();
+        PlayStory(2);
         Assert.Equal((2, 1), (GamePlay.level, GamePlay.stage));
         GlobalVariables.allLevelUnlocked = true;
-        Load("Menu");
-        Host.Click("StoryMode");
-        Host.Click("Level6");
-        Engine.Step();
+        PlayStory(6);
         Assert.Equal("Level6", Scene);
     }
 
@@ -71,5 +67,17 @@ public class MenuTests : Play
         GlobalVariables.vq = 900;
         Load("Menu");
         Assert.Equal(900, GlobalVariables.vq);
+    }
+
+    [Fact]
+    public void Arcade_starts_a_new_run_at_level_1()
+    {
+        GlobalVariables.currentScore = 800;
+        GamePlay_KidMode.level = 4;
+        Load("Menu");
+        Host.Click("ArcadeMode");
+        Engine.Step();
+        Assert.Equal("Level1_ArcadeMode", Scene);
+        Assert.Equal((true, 0, 1), (GlobalVariables.isArcadeMode, GlobalVariables.currentScore, GamePlay_KidMode.level));
     }
 }

@@ -121,7 +121,7 @@ public class StoryStageTests : Play
     [Fact]
     public void In_Level4_the_target_letter_changes_place_every_15_seconds()
     {
-        var gp = Stage(4, 1);
+        Stage(4, 1);
         var target = GameObject.Find(GamePlay.current + "(Clone)");
         var start = target.transform.position;
         Host.Wait(14.5f);
