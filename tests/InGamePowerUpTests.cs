@@ -72,7 +72,7 @@ public class InGamePowerUpTests : Play
         var line = Player.GetComponent<LineRenderer>();
         Assert.Equal(target.transform.position, line.GetPosition(1));
         Host.Wait(31);
-        Assert.Equal(Vector3.zero, line.GetPosition(1));
+        Assert.Equal(new Vector3(0, 0, 0), line.GetPosition(1));
 
         Host.Click("PowerUpSlot3");
         Assert.Equal(15, ThirdPersonCharacter.m_JumpPower);

@@ -176,8 +176,7 @@ namespace UnityEngine
             p?.children.Add(this);
         }
 
-        public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
-        public Transform FindChild(string n) => Find(n);
+        public Transform FindChild(string n) => children.FirstOrDefault(c => c.name == n);
         public void Rotate(Vector3 eulers) => eulerAngles += eulers;
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
     }
@@ -192,8 +191,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Coroutine { }
-
     public class MonoBehaviour : Behaviour
     {
         sealed class Routine { public IEnumerator steps; public string name; public float until; public int frame; }
@@ -203,9 +200,9 @@ namespace UnityEngine
         List<Routine> routines = new List<Routine>();
         List<Call> calls = new List<Call>();
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Begin(routine, null);
+        public void StartCoroutine(IEnumerator routine) => Begin(routine, null);
 
-        public Coroutine StartCoroutine(string methodName, object value = null) =>
+        public void StartCoroutine(string methodName, object value = null) =>
             Begin((IEnumerator)Message(methodName, value, false), methodName);
 
         public void StopCoroutine(string methodName) => routines.RemoveAll(r => r.name == methodName);
@@ -217,12 +214,11 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) => calls.RemoveAll(c => c.name == methodName);
 
-        Coroutine Begin(IEnumerator steps, string name)
+        void Begin(IEnumerator steps, string name)
         {
             var r = new Routine { steps = steps, name = name };
             routines.Add(r);
             Advance(r);
-            return new Coroutine();
         }
 
         void Advance(Routine r)
@@ -323,7 +319,7 @@ namespace UnityEngine
             sceneName = "";
             pendingScene = null;
             Time.timeScale = 1;
-            Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0;
+            Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0;
             Time.frameCount = 0;
             AudioListener.pause = false;
         }
@@ -352,7 +348,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += dt;
             var scripts = Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
             foreach (var m in scripts)
                 if (m.live && !m.started && !m.gone) { m.started = true; m.Message("Start", null, true); }

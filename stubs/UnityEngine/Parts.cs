@@ -66,10 +66,7 @@ namespace UnityEngine
         public string text;
     }
 
-    public class GUIText : Behaviour
-    {
-        public string text;
-    }
+    public class GUIText : Behaviour { }
 
     public class Collider : Component
     {
@@ -81,7 +78,6 @@ namespace UnityEngine
         public Collision(Collider collider) { this.collider = collider; }
         public Collider collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public static class Physics
