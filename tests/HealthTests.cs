@@ -4,13 +4,6 @@ using Xunit;
 
 public class HealthTests : Play
 {
-    static void StoryStage(int level, int stage)
-    {
-        GamePlay.level = level;
-        GamePlay.stage = stage;
-        Load("Level" + level);
-    }
-
     static void Recover()
     {
         Host.Event("SetDamageFalse");

@@ -10,13 +10,6 @@ public class InGamePowerUpTests : Play
         GlobalVariables.selectCount = flags.Length;
     }
 
-    static void StoryStage()
-    {
-        GamePlay.level = 1;
-        GamePlay.stage = 1;
-        Load("Level1");
-    }
-
     static string Label(int slot) => Find("SlotLabel" + slot).GetComponent<Text>().text;
     static float Fill(int slot) => Find("Fill" + slot).GetComponent<Image>().fillAmount;
 

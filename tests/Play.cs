@@ -46,6 +46,15 @@ public abstract class Play
         Engine.Step();
     }
 
+    // Loads a story stage of that level and stage, as the menu starts one.
+    protected static GamePlay StoryStage(int level = 1, int stage = 1)
+    {
+        GamePlay.level = level;
+        GamePlay.stage = stage;
+        Load("Level" + level);
+        return Player.GetComponent<GamePlay>();
+    }
+
     protected static string Scene => SceneManager.GetActiveScene().name;
     protected static GameObject Find(string name) => GameObject.Find(name);
     protected static string TextOf(string name) => Find(name).GetComponent<Text>().text;

@@ -75,9 +75,7 @@ public class SaveAndSceneTests : Play
     [Fact]
     public void Player_sounds_play_on_the_players_audio_source()
     {
-        GamePlay.level = 1;
-        GamePlay.stage = 1;
-        Load("Level1");
+        StoryStage();
         var audio = Player.GetComponent<AudioSource>();
         Host.Wait(3);
         Assert.Equal("Word", audio.oneShots.Last().name);
@@ -91,9 +89,7 @@ public class SaveAndSceneTests : Play
     [Fact]
     public void Props_spin_and_the_signpost_scales_with_the_players_distance()
     {
-        GamePlay.level = 1;
-        GamePlay.stage = 1;
-        Load("Level1");
+        StoryStage();
         Host.Wait(1 - 1f / 30);
         Assert.Equal(36, Find("Windmill").transform.eulerAngles.y, 1);
         Assert.Equal(90, Find("Coin").transform.eulerAngles.y, 1);

@@ -5,18 +5,10 @@ using Xunit;
 
 public class StoryStageTests : Play
 {
-    static GamePlay Stage(int level, int stage, string scene = null)
-    {
-        GamePlay.level = level;
-        GamePlay.stage = stage;
-        Load(scene ?? "Level" + level);
-        return Player.GetComponent<GamePlay>();
-    }
-
     [Fact]
     public void A_stage_is_spelt_in_order_and_scored_in_VQ()
     {
-        var gp = Stage(1, 1);
+        var gp = StoryStage(1, 1);
         Host.Wait(10);
         foreach (char c in gp.word) Host.Touch(c + "(Clone)", 2);
         Host.Wait(1.1f);
@@ -40,7 +32,7 @@ public class StoryStageTests : Play
         var lists = new WordsScript();
         lists.CreateWordArray();
         lists.WordComplexityList();
-        var gp = Stage(1, 1);
+        var gp = StoryStage(1, 1);
         Assert.Contains(gp.word, lists.wc1List);
         var laid = GameObject.FindGameObjectsWithTag("Letters").Select(l => l.name).ToList();
         Assert.Equal(27, laid.Count);
@@ -49,13 +41,13 @@ public class StoryStageTests : Play
         Assert.Equal(WordsScript.meanings[gp.word], TextOf("Meaning"));
         Assert.NotEqual("", TextOf("Meaning"));
 
-        Assert.Contains(Stage(4, 8).word, lists.wc4List);
+        Assert.Contains(StoryStage(4, 8).word, lists.wc4List);
     }
 
     [Fact]
     public void Wrong_letters_cost_200_each_and_ground_catches_earn_no_air_bonus()
     {
-        var gp = Stage(1, 1);
+        var gp = StoryStage(1, 1);
         Host.Wait(10);
         string wrong = GameObject.FindGameObjectsWithTag("Letters").Select(l => l.name).First(n => !gp.word.Contains(n[0]));
         Host.Touch(wrong);
@@ -69,7 +61,7 @@ public class StoryStageTests : Play
     [Fact]
     public void Level1_moves_five_stages_a_win_and_Next_reloads_the_stage()
     {
-        Stage(1, 1);
+        StoryStage(1, 1);
         SpellStoryWord();
         Assert.Equal(6, GamePlay.stage);
         Assert.Equal(6, GlobalVariables.stage);
@@ -84,7 +76,7 @@ public class StoryStageTests : Play
     public void Finishing_stage_10_unlocks_the_next_level_then_its_cutscene_leads_to_the_menu()
     {
         GlobalVariables.level = 2;
-        Stage(2, 9);
+        StoryStage(2, 9);
         SpellStoryWord();
         Assert.Equal((3, 1), (GamePlay.level, GamePlay.stage));
         Assert.True(GlobalVariables.level3Unlocked);
@@ -106,7 +98,7 @@ public class StoryStageTests : Play
     public void Other_levels_move_two_stages_and_Restart_saves_the_stage_and_reloads()
     {
         GlobalVariables.level = 3;
-        Stage(3, 3);
+        StoryStage(3, 3);
         SpellStoryWord();
         Assert.Equal(5, GamePlay.stage);
         Assert.False(GlobalVariables.level4Unlocked);
@@ -121,7 +113,7 @@ public class StoryStageTests : Play
     [Fact]
     public void In_Level4_the_target_letter_changes_place_every_15_seconds()
     {
-        Stage(4, 1);
+        StoryStage(4, 1);
         var target = GameObject.Find(GamePlay.current + "(Clone)");
         var start = target.transform.position;
         Host.Wait(14.5f);
@@ -135,7 +127,7 @@ public class StoryStageTests : Play
     {
         GlobalVariables.firstPowerUp = false;
         GlobalVariables.noOfGamesCompleted = 1;
-        Stage(1, 1);
+        StoryStage(1, 1);
         SpellStoryWord();
         Host.Click("Next");
         Assert.Equal(0, Advertisement.asked);
@@ -147,12 +139,12 @@ public class StoryStageTests : Play
     [Fact]
     public void The_tutorial_shows_on_the_first_stage_only()
     {
-        Stage(1, 1);
+        StoryStage(1, 1);
         Host.Wait(10);
         Assert.True(Find("TutorialPanel").activeSelf);
         Relaunch();
         GlobalVariables.Load3();
-        Stage(1, 1);
+        StoryStage(1, 1);
         Host.Wait(10);
         Assert.Null(Find("TutorialPanel"));
     }
@@ -160,7 +152,7 @@ public class StoryStageTests : Play
     [Fact]
     public void Next_with_5000_VQ_offers_power_ups_once_and_PowerUpLater_closes_the_offer()
     {
-        Stage(1, 1);
+        StoryStage(1, 1);
         SpellStoryWord();
         Assert.True(GlobalVariables.vq >= 5000);
         Host.Click("Next");
@@ -178,7 +170,7 @@ public class StoryStageTests : Play
     [Fact]
     public void The_offer_opens_the_power_up_panel_in_the_menu()
     {
-        Stage(1, 1);
+        StoryStage(1, 1);
         SpellStoryWord();
         Host.Click("Next");
         Host.Click("PowerUpNow");
@@ -190,7 +182,7 @@ public class StoryStageTests : Play
     [Fact]
     public void Escape_opens_the_pause_panel_and_stops_the_clock()
     {
-        Stage(1, 1);
+        StoryStage(1, 1);
         Host.Wait(12);
         Host.Key(KeyCode.Escape, 1);
         Assert.True(On<Animator>("PausePanel").enabled);
