@@ -187,12 +187,11 @@ public static class Scenes
             gp.TutorialPanel = Obj("TutorialPanel", null, false);
             Label("TutorialText", gp.TutorialPanel, "Touch the word's letters in order");
             Btn("TutorialClose", gp.TutorialPanel, () => gp.TutorialPanel.SetActive(false), "OK");
-            Btn("Next", stageMenu, Bind(gp, "Next"), "Next");
             Btn("Restart", stageMenu, Bind(gp, "Restart"), "Restart");
             Btn("DeadRestart", dead, Bind(gp, "Restart"), "Restart");
             driver = gp;
         }
-        if (arcade) Btn("Next", stageMenu, Bind(driver, "Next"), "Next");
+        Btn("Next", stageMenu, Bind(driver, "Next"), "Next");
         Btn("Continue", dead, Bind(driver, "Continue"), "Continue");
 
         var bar = Obj("PowerUpBar").AddComponent(arcade ? typeof(PowerUpsInGame_KidMode) : typeof(PowerUpsInGame));
@@ -241,7 +240,7 @@ public static class Scenes
     static Button Btn(string name, GameObject parent, Action click, string text, bool active = true)
     {
         var button = Label(name, parent, text).gameObject.AddComponent<Button>();
-        if (click != null) button.onClick.AddListener(click);
+        button.onClick.AddListener(click);
         button.gameObject.SetActive(active);
         return button;
     }

@@ -312,9 +312,7 @@ namespace UnityEngine
         // A fresh, empty scene at time 0, as at a launch.
         public static void Reset()
         {
-            foreach (var o in objects.ToArray()) Kill(o);
-            objects.Clear();
-            doomed.Clear();
+            Unload();
             held.Clear();
             sceneName = "";
             pendingScene = null;
@@ -368,14 +366,18 @@ namespace UnityEngine
         {
             string name = pendingScene;
             pendingScene = null;
-            foreach (var o in objects.ToArray()) Kill(o);
-            objects.Clear();
-            doomed.Clear();
+            Unload();
             sceneName = name;
             building = true;
             try { SceneManagement.SceneManager.Loaded(name); }
             finally { building = false; }
             foreach (var o in objects.Where(o => o.transform.parent == null).ToArray()) Activate(o);
+        }
+
+        static void Unload()
+        {
+            foreach (var o in objects.ToArray()) Kill(o);
+            doomed.Clear();
         }
 
         internal static IEnumerable<GameObject> Live() =>
