@@ -113,6 +113,8 @@ public class GamePlay : MonoBehaviour {
 		ThirdPersonCharacter.m_JumpPower = 12;
 		ThirdPersonCharacterSwim.m_MoveSpeedMultiplier = 18;
 		continueCount = 0;
+		canReceiveDamage = true;
+		canReceiveMagicDamage = true;
 		GameEnemy.SetActive(false);
 		GameWordLetters.GetComponent<Image> ().sprite = GameSprite;
 		GameWordLetters.GetComponentInChildren<Text> ().color = color;

@@ -40,6 +40,21 @@ public class HealthTests : Play
     }
 
     [Fact]
+    public void Story_enemies_hurt_again_after_an_arcade_stage_and_after_a_restart_right_after_a_hit()
+    {
+        GamePlay_KidMode.level = 1;
+        Load("Level1_ArcadeMode");
+        StoryStage(1, 6);
+        Host.Touch("Enemy1");
+        Assert.Equal(0.75f, Health_Damage.currentHealth);
+        Host.Event("SetDamageFalse");
+        Host.Event("Dead");
+        Host.Click("DeadRestart");
+        Host.Touch("Enemy1");
+        Assert.Equal(0.5f, Health_Damage.currentHealth);
+    }
+
+    [Fact]
     public void A_Level6Enemy_kills_at_once()
     {
         StoryStage(6, 1);
