@@ -154,7 +154,6 @@ public static class Scenes
             var gk = player.AddComponent<GamePlay_KidMode>();
             (gk.TimeText, gk.WordText, gk.Letter, gk.Burst, gk.stageMenu, gk.DeadPanel, gk.scoring, gk.hs) =
                 (time, Label("Word", null), letter.transform, burst, stageMenu, dead, sc, hs);
-            Label("DeadNote", dead, "Game over");
             driver = gk;
         }
         else
@@ -177,6 +176,7 @@ public static class Scenes
             gp.ps = Obj("PauseMenu").AddComponent<PauseMenuScript>();
             gp.PausePanelAnim = Obj("PausePanel").AddComponent<Animator>();
             gp.PausePanelAnim.enabled = false;
+            Btn("Resume", gp.PausePanelAnim.gameObject, Bind(gp.ps, "Resume", gp.PausePanelAnim), "Resume");
             gp.Vq = Label("Vq", null).gameObject;
             gp.FirstPowerPanel = Obj("FirstPowerPanel", null, false);
             Label("FirstPowerText", gp.FirstPowerPanel, "Power-ups can now be unlocked!");
@@ -188,10 +188,10 @@ public static class Scenes
             Label("TutorialText", gp.TutorialPanel, "Touch the word's letters in order");
             Btn("TutorialClose", gp.TutorialPanel, () => gp.TutorialPanel.SetActive(false), "OK");
             Btn("Restart", stageMenu, Bind(gp, "Restart"), "Restart");
-            Btn("DeadRestart", dead, Bind(gp, "Restart"), "Restart");
             driver = gp;
         }
         Btn("Next", stageMenu, Bind(driver, "Next"), "Next");
+        Btn("DeadRestart", dead, Bind(driver, "Restart"), "Restart");
         Btn("Continue", dead, Bind(driver, "Continue"), "Continue");
 
         var bar = Obj("PowerUpBar").AddComponent(arcade ? typeof(PowerUpsInGame_KidMode) : typeof(PowerUpsInGame));

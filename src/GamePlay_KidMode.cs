@@ -34,6 +34,9 @@ public class GamePlay_KidMode : MonoBehaviour {
 		canReceiveDamage = true;
 		canReceiveMagicDamage = true;
 		GamePlay.canReceiveDamage = false;
+		if (!GlobalVariables.mute) {
+			AudioListener.pause = false;
+		}
 		continueCount = 0;
 		incrementTimer = 0;
 		letterCollectedInAir = 0;
@@ -129,6 +132,14 @@ public class GamePlay_KidMode : MonoBehaviour {
 		} else {
 			SceneManager.LoadScene ("Level" + level + "_ArcadeMode");
 		}
+	}
+
+	/// <summary>
+	/// Plays the same arcade level again; there is no stage to save in arcade.
+	/// </summary>
+	public void Restart(){
+		Time.timeScale = 1;
+		SceneManager.LoadScene(SceneManager.GetActiveScene ().name);
 	}
 
 	public void Dead(){

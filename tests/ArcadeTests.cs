@@ -59,6 +59,21 @@ public class ArcadeTests : Play
     }
 
     [Fact]
+    public void Death_with_no_continue_left_can_restart_the_same_level()
+    {
+        GamePlay_KidMode.level = 2;
+        Load("Level2_ArcadeMode");
+        Host.Event("Dead");
+        Assert.False(Host.Click("Continue"));
+        Host.Click("DeadRestart");
+        Assert.Equal("Level2_ArcadeMode", Scene);
+        Assert.Null(Find("DeadPanel"));
+        Assert.False(AudioListener.pause);
+        Host.Wait(2);
+        Assert.NotEqual("Time : 0", TextOf("Time"));
+    }
+
+    [Fact]
     public void After_level_6_Next_returns_to_the_menu()
     {
         GamePlay_KidMode.level = 6;

@@ -180,7 +180,7 @@ public class StoryStageTests : Play
     }
 
     [Fact]
-    public void Escape_opens_the_pause_panel_and_stops_the_clock()
+    public void Escape_opens_the_pause_panel_and_stops_the_clock_until_Resume()
     {
         StoryStage(1, 1);
         Host.Wait(12);
@@ -191,5 +191,11 @@ public class StoryStageTests : Play
         string clock = TextOf("Time");
         Host.Wait(5);
         Assert.Equal(clock, TextOf("Time"));
+
+        Host.Click("Resume");
+        Assert.False(On<Animator>("PausePanel").enabled);
+        Assert.False(AudioListener.pause);
+        Host.Wait(2);
+        Assert.NotEqual(clock, TextOf("Time"));
     }
 }
