@@ -181,6 +181,11 @@ public class GamePlay : MonoBehaviour {
 	/// </summary>
 	IEnumerator OnTriggerEnter(Collider other){
 		if (other.gameObject.name == current + "(Clone)") {
+			// Once the word is complete current still names its last letter; a leftover copy of
+			// it is then ignored.
+			if (i >= word.Length) {
+				yield break;
+			}
 			Vector3 objectPosition = other.gameObject.transform.position;
 			for (int j = 0; j < 27; j++) {
 				// Exact float comparison works because pickups are placed at the very
@@ -930,8 +935,11 @@ public class GamePlay : MonoBehaviour {
 
 	public void Restart(){
 		Time.timeScale = 1;
-		// Saves the current stage even if it is lower than saved progress.
-		GlobalVariables.stage = stage;
+		// Saves the current stage even if it is lower than saved progress, but only in the saved
+		// level, so replaying an earlier level keeps the furthest level's stage.
+		if (GlobalVariables.level == level) {
+			GlobalVariables.stage = stage;
+		}
 		GlobalVariables.Save ();
 		if (sceneChange) {
 			SceneManager.LoadScene("Menu");

@@ -99,6 +99,11 @@ public class GamePlay_KidMode : MonoBehaviour {
 
 	IEnumerator OnTriggerEnter(Collider other){
 		if (other.gameObject.name == current + "(Clone)") {
+			// Once the word is complete current still names its last letter; a leftover copy of
+			// it is then ignored.
+			if (i >= word.Length) {
+				yield break;
+			}
 			if (transform.position.y > 0.5) {
 				letterCollectedInAir += 1;
 			}

@@ -142,7 +142,8 @@ public static class GlobalVariables {
 	
 	public static bool firstGamePlay = true; 
 	
-	static void Awake()
+	// A static class gets no Awake from the engine; the static constructor runs before its first use.
+	static GlobalVariables()
 	{
 		if(Application.platform == RuntimePlatform.IPhonePlayer) 
 		{
@@ -285,7 +286,7 @@ public static class GlobalVariables {
 	/// <summary>
 	/// Each Load method leaves the static defaults untouched when its file does not exist, which is
 	/// what a first launch sees. A corrupt or truncated file makes Deserialize throw before any
-	/// field is assigned, and the stream is then left open.
+	/// field is assigned; the stream is still closed, as it is declared with using.
 	/// </summary>
 	public static void Load()
 	{
@@ -295,7 +296,7 @@ public static class GlobalVariables {
 			// The binder limits deserialization to the four save data types; any other type name
 			// in the file throws SerializationException.
 			bf.Binder = new PlayerDataBinder();
-			FileStream file = File.Open(Application.persistentDataPath + "/playerInfo.dat", FileMode.Open);
+			using FileStream file = File.Open(Application.persistentDataPath + "/playerInfo.dat", FileMode.Open);
 			PlayerData data = (PlayerData)bf.Deserialize(file);
 			file.Close();
 
@@ -314,7 +315,7 @@ public static class GlobalVariables {
 		{
 			BinaryFormatter bf = new BinaryFormatter();
 			bf.Binder = new PlayerDataBinder();
-			FileStream file = File.Open(Application.persistentDataPath + "/playerInfo2.dat", FileMode.Open);
+			using FileStream file = File.Open(Application.persistentDataPath + "/playerInfo2.dat", FileMode.Open);
 			PlayerData2 data = (PlayerData2)bf.Deserialize(file);
 			file.Close();
 
@@ -362,7 +363,7 @@ public static class GlobalVariables {
 		{
 			BinaryFormatter bf = new BinaryFormatter();
 			bf.Binder = new PlayerDataBinder();
-			FileStream file = File.Open(Application.persistentDataPath + "/playerInfo3.dat", FileMode.Open);
+			using FileStream file = File.Open(Application.persistentDataPath + "/playerInfo3.dat", FileMode.Open);
 			PlayerData3 data = (PlayerData3)bf.Deserialize(file);
 			file.Close();
 
@@ -393,7 +394,7 @@ public static class GlobalVariables {
 		{
 			BinaryFormatter bf = new BinaryFormatter();
 			bf.Binder = new PlayerDataBinder();
-			FileStream file = File.Open(Application.persistentDataPath + "/playerInfo4.dat", FileMode.Open);
+			using FileStream file = File.Open(Application.persistentDataPath + "/playerInfo4.dat", FileMode.Open);
 			PlayerData4 data = (PlayerData4)bf.Deserialize(file);
 			file.Close();
 

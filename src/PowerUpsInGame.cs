@@ -588,27 +588,22 @@ public class PowerUpsInGame : MonoBehaviour
 		// hierarchy order.
 		Player.transform.GetChild(10).gameObject.SetActive(true);
 		
-		// In "Level6" the visual is switched on but the loop never runs, so damage flags stay
-		// unchanged, the icon does not drain and the visual stays on.
-		if(SceneManager.GetActiveScene().name != "Level6")
+		while (time > 0)
 		{
-			while (time > 0)
-			{
-				// Both flags are set again every second, so damage stays off for the full duration
-				// even if other code turns it back on in between.
-				GamePlay.canReceiveDamage = false;
-				GamePlay.canReceiveMagicDamage = false;
-				
-				time--;
-				t.GetChild(0).GetChild(0).GetComponent<Image>().fillAmount -= 1f / GlobalVariables.shieldTime;
-				yield return new WaitForSeconds(1);
-			}
+			// Both flags are set again every second, so damage stays off for the full duration
+			// even if other code turns it back on in between.
+			GamePlay.canReceiveDamage = false;
+			GamePlay.canReceiveMagicDamage = false;
 			
-			GamePlay.canReceiveDamage = true;
-			GamePlay.canReceiveMagicDamage = true;
-			
-			Player.transform.GetChild(10).gameObject.SetActive(false);
+			time--;
+			t.GetChild(0).GetChild(0).GetComponent<Image>().fillAmount -= 1f / GlobalVariables.shieldTime;
+			yield return new WaitForSeconds(1);
 		}
+		
+		GamePlay.canReceiveDamage = true;
+		GamePlay.canReceiveMagicDamage = true;
+		
+		Player.transform.GetChild(10).gameObject.SetActive(false);
 	}
 	
 	/// <summary>
@@ -663,8 +658,8 @@ public class PowerUpsInGame : MonoBehaviour
 	
 	/// <summary>
 	/// A new ShowLine is started every second toward whatever object then has the current letter's
-	/// clone name, so a new target letter is picked up within a second. The earlier ShowLine
-	/// coroutines are not stopped until the loop ends.
+	/// clone name, so a new target letter is picked up within a second. The earlier ShowLine is
+	/// stopped first, so one line runs at a time.
 	/// </summary>
 	IEnumerator LineGuide(int time, Transform t)
 	{
@@ -674,6 +669,7 @@ public class PowerUpsInGame : MonoBehaviour
 			t.GetChild(0).GetChild(0).GetComponent<Image>().fillAmount -= 1f / GlobalVariables.guideTime;
 			// GameObject.Find returns null when no such object exists; ShowLine then clears the
 			// line and exits.
+			StopCoroutine ("ShowLine");
 			StartCoroutine ("ShowLine", GameObject.Find (GamePlay.current + "(Clone)"));
 			yield return new WaitForSeconds(1);
 		}

@@ -511,27 +511,25 @@ public class PowerUpsInGame_KidMode : MonoBehaviour {
 	}
 	/// <summary>
 	/// Child 10 of the player is shown as the shield visual, and the code depends on that child
-	/// order. In Level6 the visual is turned on, but the loop is skipped, damage flags are never
-	/// changed, and the visual is never turned off again.
+	/// order. In every scene the shield blocks damage for its time, drains its slot and then turns
+	/// the visual off again.
 	/// </summary>
 	IEnumerator NoDamage(int time,Transform t){
 		Player.transform.GetChild(10).gameObject.SetActive(true);
-		if (SceneManager.GetActiveScene().name != "Level6") {
-			while (time > 0) {
-				// Both damage flags are cleared again on every tick, so anything that sets them
-				// back during the shield is overridden within a second.
-				GamePlay_KidMode.canReceiveDamage = false;
-				GamePlay_KidMode.canReceiveMagicDamage = false;
-				time--;
-				t.GetChild(0).GetChild(0).GetComponent<Image>().fillAmount -= 1f / GlobalVariables.shieldTime;
-				yield return new WaitForSeconds(1f);
-			}
-			// When the shield ends, both flags are set back to true whatever their value was
-			// before the shield started.
-			GamePlay_KidMode.canReceiveDamage = true;
-			GamePlay_KidMode.canReceiveMagicDamage = true;
-			Player.transform.GetChild(10).gameObject.SetActive(false);
+		while (time > 0) {
+			// Both damage flags are cleared again on every tick, so anything that sets them
+			// back during the shield is overridden within a second.
+			GamePlay_KidMode.canReceiveDamage = false;
+			GamePlay_KidMode.canReceiveMagicDamage = false;
+			time--;
+			t.GetChild(0).GetChild(0).GetComponent<Image>().fillAmount -= 1f / GlobalVariables.shieldTime;
+			yield return new WaitForSeconds(1f);
 		}
+		// When the shield ends, both flags are set back to true whatever their value was
+		// before the shield started.
+		GamePlay_KidMode.canReceiveDamage = true;
+		GamePlay_KidMode.canReceiveMagicDamage = true;
+		Player.transform.GetChild(10).gameObject.SetActive(false);
 	}
 	/// <summary>
 	/// Once a second, looks within a 35-unit radius of the player for an object named after the
@@ -578,8 +576,7 @@ public class PowerUpsInGame_KidMode : MonoBehaviour {
 	}
 	/// <summary>
 	/// Once a second, looks up the current target by its clone name and starts a line that follows
-	/// it. Earlier ShowLine runs are not stopped inside the loop, so they overlap until the final
-	/// StopCoroutine.
+	/// it. The earlier ShowLine run is stopped first, so one line runs at a time.
 	/// </summary>
 	IEnumerator LineGuide(int time,Transform t){
 		while (time > 0) {
@@ -587,6 +584,7 @@ public class PowerUpsInGame_KidMode : MonoBehaviour {
 			t.GetChild(0).GetChild(0).GetComponent<Image>().fillAmount -= 1f/GlobalVariables.guideTime;
 			// GameObject.Find returns null when no such object exists, and ShowLine then clears
 			// the line and exits.
+			StopCoroutine ("ShowLine");
 			StartCoroutine ("ShowLine", GameObject.Find (GamePlay_KidMode.current + "(Clone)"));
 			yield return new WaitForSeconds(1f);
 		}

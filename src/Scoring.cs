@@ -26,10 +26,12 @@ public class Scoring : MonoBehaviour
     /// </summary>
     public static int totalDistance;
     Vector3 previousPosition;
+    float distanceFraction;
 
     void Start()
     {
         totalDistance = 0;
+        previousPosition = transform.position;
         // The car is sampled once a second, so curves taken between samples count as straight
         // lines and the path comes out short.
         InvokeRepeating("CalculateDistance", 0f, 1f); //calculates distance every 1 seconds   
@@ -41,9 +43,11 @@ public class Scoring : MonoBehaviour
         // Height is ignored so jumps and falls add nothing to the distance.
         CarPosition.y = 0;
         previousPosition.y = 0;
-        // Each sample is truncated to whole units, so any step under 1 unit adds 0. The first
-        // sample is measured from the origin, since previousPosition starts at zero.
-        totalDistance += (int)(CarPosition - previousPosition).magnitude;
+        // Whole units go to totalDistance and the fraction left is carried into the next sample.
+        // The first sample is measured from where the car stood at Start.
+        float step = (CarPosition - previousPosition).magnitude + distanceFraction;
+        totalDistance += (int)step;
+        distanceFraction = step - (int)step;
         previousPosition = transform.position;
     }
 

@@ -27,6 +27,7 @@ public class Scoring_ArcadeMode : MonoBehaviour
     //Used for distance bonus calculation
     public static int totalDistance;
     Vector3 previousPosition;
+    float distanceFraction;
 
     //Instantiating leaderboard to be able to access its methods
     LeaderboardManager Lm = new LeaderboardManager();
@@ -34,6 +35,7 @@ public class Scoring_ArcadeMode : MonoBehaviour
     void Start()
     {
         totalDistance = 0;
+        previousPosition = transform.position;
         InvokeRepeating("CalculateDistance", 0f, 1f); //calculates distance every 1 seconds   
 
        //this shows the user the highest score they have achieved in that level
@@ -74,7 +76,10 @@ public class Scoring_ArcadeMode : MonoBehaviour
         Vector3 CarPosition = transform.position;
         CarPosition.y = 0;
         previousPosition.y = 0;
-        totalDistance += (int)(CarPosition - previousPosition).magnitude;
+        // Whole units go to totalDistance and the fraction left is carried into the next sample.
+        float step = (CarPosition - previousPosition).magnitude + distanceFraction;
+        totalDistance += (int)step;
+        distanceFraction = step - (int)step;
         previousPosition = transform.position;
     }
 

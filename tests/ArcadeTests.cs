@@ -1,5 +1,7 @@
+using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class ArcadeTests : Play
@@ -44,6 +46,17 @@ public class ArcadeTests : Play
         Assert.Equal(final, GlobalVariables.currentScore);
         Assert.Equal("Score :" + final.ToString("n0"), TextOf("CurrentScore"));
         Assert.InRange(Player.GetComponent<GamePlay_KidMode>().word.Length, 4, 5);
+    }
+
+    [Fact]
+    public void Distance_is_counted_from_where_the_player_starts()
+    {
+        Action<Scene, LoadSceneMode> spawn = (scene, mode) => Player.transform.position = new Vector3(100, 0, 100);
+        SceneManager.sceneLoaded += spawn;
+        Load("Level1_ArcadeMode");
+        SceneManager.sceneLoaded -= spawn;
+        Host.Wait(3);
+        Assert.Equal(0, Scoring_ArcadeMode.totalDistance);
     }
 
     [Fact]

@@ -48,6 +48,21 @@ public class InGamePowerUpTests : Play
     }
 
     [Fact]
+    public void In_Level6_the_shield_blocks_its_enemy_drains_and_turns_off()
+    {
+        Choose("shield");
+        StoryStage(6, 1);
+        Host.Wait(20);
+        Host.Click("PowerUpSlot1");
+        Host.Touch("Enemy1");
+        Assert.Equal(1, Health_Damage.currentHealth);
+        Host.Wait(31);
+        Assert.Equal(0, Fill(1));
+        Assert.False(Player.transform.GetChild(10).gameObject.activeSelf);
+        Assert.True(GamePlay.canReceiveDamage);
+    }
+
+    [Fact]
     public void Magnet_guide_jump_and_show_word_act_for_their_time()
     {
         Choose("magnet", "guide", "increaseJump", "showWord");

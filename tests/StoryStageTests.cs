@@ -108,6 +108,14 @@ public class StoryStageTests : Play
         GlobalVariables.stage = 0;
         GlobalVariables.Load();
         Assert.Equal(5, GlobalVariables.stage);
+
+        // Replaying an earlier level and restarting it keeps the saved level's stage.
+        StoryStage(1, 1);
+        Host.Event("Dead");
+        Host.Click("DeadRestart");
+        GlobalVariables.stage = 0;
+        GlobalVariables.Load();
+        Assert.Equal((3, 5), (GlobalVariables.level, GlobalVariables.stage));
     }
 
     [Fact]
