@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -34,14 +33,6 @@ public class PowerUpsInGame : MonoBehaviour
 	public Sprite LgImage;
 	public Sprite IjImage;
 	public Sprite SwImage;
-
-	/// <summary>
-	/// These four static dictionaries are not used in this class.
-	/// </summary>
-	static Dictionary<string, int> rf;
-	static Dictionary<string, int> rg;
-	static Dictionary<string, int> rh;
-	static Dictionary<string, int> ri;
 
 	void Start()
 	{
