@@ -44,11 +44,11 @@ public class PowerUpPanelScript : MonoBehaviour {
 	public GameObject Upgrade8;
 
 	/// <summary>
-	/// s holds the locked-item name from PowerUpLockedClick until YesClick. s2 holds the power-up
-	/// name from PowerUpUpgradeClick until UpgradeYesClick. Each confirm acts on whichever name was
-	/// stored last.
+	/// lockedItem holds the locked-item name from PowerUpLockedClick until YesClick. upgradeItem
+	/// holds the power-up name from PowerUpUpgradeClick until UpgradeYesClick. Each confirm acts on
+	/// whichever name was stored last.
 	/// </summary>
-	private string s,s2;
+	private string lockedItem,upgradeItem;
 
 	public InAppPurchase iap;
 	/// <summary>
@@ -420,12 +420,12 @@ public class PowerUpPanelScript : MonoBehaviour {
 		}
 	}	
 	/// <summary>
-	/// name must match a locked-cover name such as "PowerUp1Locked". It is stored in s for
+	/// name must match a locked-cover name such as "PowerUp1Locked". It is stored in lockedItem for
 	/// YesClick. An unknown name still opens the panel but leaves its text unchanged.
 	/// </summary>
 	public void PowerUpLockedClick(string name) {
 
-		s =  name;
+		lockedItem =  name;
 
 		UnlockPanel.SetActive (true);
 
@@ -492,7 +492,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 	/// </summary>
 	public void YesClick() {
 
-		if( s == "PowerUp1Locked" ) {
+		if( lockedItem == "PowerUp1Locked" ) {
 			
 			// When the balance is short, the panel stays open and its text switches to the refusal
 			// message.
@@ -535,15 +535,15 @@ public class PowerUpPanelScript : MonoBehaviour {
 				
 			} 
 			
-			// The cost is deducted before s is matched, so all seven names share this single price
-			// check.
+			// The cost is deducted before lockedItem is matched, so all seven names share this single
+			// price check.
 			if(GlobalVariables.vq >= 25000 ) {
 				
 				GlobalVariables.vq -= 25000;
 				
 				UnlockPanel.SetActive( false);
 
-				if( s == "PowerUp2Locked" ) {
+				if( lockedItem == "PowerUp2Locked" ) {
 
 					PowerUp2Locked.SetActive (false);
 				
@@ -555,7 +555,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 				
 				}
 
-				if( s == "PowerUp3Locked" ) {
+				if( lockedItem == "PowerUp3Locked" ) {
 					
 					PowerUp3Locked.SetActive (false);
 					
@@ -565,7 +565,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 					
 				}
 
-				if( s == "PowerUp4Locked" ) {
+				if( lockedItem == "PowerUp4Locked" ) {
 					
 					PowerUp4Locked.SetActive (false);
 					
@@ -577,7 +577,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 					
 				}
 
-				if( s == "PowerUp5Locked" ) {
+				if( lockedItem == "PowerUp5Locked" ) {
 					
 					PowerUp5Locked.SetActive (false);
 					
@@ -589,7 +589,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 					
 				}
 
-				if( s == "PowerUp6Locked" ) {
+				if( lockedItem == "PowerUp6Locked" ) {
 					
 					PowerUp6Locked.SetActive (false);
 					
@@ -601,7 +601,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 					
 				}
 
-				if( s == "PowerUp7Locked" ) {
+				if( lockedItem == "PowerUp7Locked" ) {
 					
 					PowerUp7Locked.SetActive (false);
 					
@@ -613,7 +613,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 					
 				}
 
-				if( s == "PowerUp8Locked" ) {
+				if( lockedItem == "PowerUp8Locked" ) {
 					
 					PowerUp8Locked.SetActive (false);
 					
@@ -650,7 +650,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 	/// </summary>
 	public void PowerUpUpgradeClick(string name) {
 		
-		s2 =  name;
+		upgradeItem =  name;
 		
 		UpgradePanel.SetActive (true);
 		
@@ -721,7 +721,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 			
 			UpgradePanel.SetActive( false);
 			
-			if( s2 == "PowerUp1" ) {
+			if( upgradeItem == "PowerUp1" ) {
 				
 			
 				GlobalVariables.increaseSpeedTime += 15;
@@ -732,7 +732,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 				
 			}
 
-			if( s2 == "PowerUp2" ) {
+			if( upgradeItem == "PowerUp2" ) {
 				
 				
 				// Continue has no duration, so its upgrade raises a use count.
@@ -745,7 +745,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 			}
 
 			
-			if( s2 == "PowerUp4" ) {
+			if( upgradeItem == "PowerUp4" ) {
 				
 				
 				GlobalVariables.shieldTime += 15;
@@ -756,7 +756,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 				
 			}
 
-			if( s2 == "PowerUp5" ) {
+			if( upgradeItem == "PowerUp5" ) {
 				
 				
 				GlobalVariables.magnetTime += 15;
@@ -767,7 +767,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 				
 			}
 
-			if( s2 == "PowerUp6" ) {
+			if( upgradeItem == "PowerUp6" ) {
 				
 				
 				GlobalVariables.guideTime += 15;
@@ -778,7 +778,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 				
 			}
 
-			if( s2 == "PowerUp7" ) {
+			if( upgradeItem == "PowerUp7" ) {
 				
 				
 				GlobalVariables.increaseJumpTime += 15;
@@ -789,7 +789,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 				
 			}
 
-			if( s2 == "PowerUp8" ) {
+			if( upgradeItem == "PowerUp8" ) {
 				
 				
 				GlobalVariables.showWordTime += 15;
