@@ -123,8 +123,7 @@ public class GamePlay : MonoBehaviour {
 		wrongLetterTouched = 0;
 		NoOfCharacters = 0;
 		CharPosToDisplay = 0;
-		int cVq = GlobalVariables.vq;
-		Vq.GetComponent<Text> ().text = "VQ : " + cVq.ToString ();
+		Vq.GetComponent<Text> ().text = "VQ : " + GlobalVariables.vq.ToString ();
 		if (level == 6) {
 			transform.position = new Vector3 (5, 15, 5);
 		} else {

@@ -626,8 +626,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 				}
 				// The label is refreshed at once so the new balance appears without waiting for
 				// Update.
-				int a = GlobalVariables.vq;
-				Vq.GetComponent<Text>().text = "VQ : "+a.ToString();
+				Vq.GetComponent<Text>().text = "VQ : "+GlobalVariables.vq.ToString();
 
 				GlobalVariables.Save2 ();
 
@@ -799,8 +798,7 @@ public class PowerUpPanelScript : MonoBehaviour {
 				Upgrade8.GetComponentInChildren<Text>().text = "Level "+GlobalVariables.u8;
 				
 			}
-			int a = GlobalVariables.vq;
-			Vq.GetComponent<Text>().text = "VQ : "+a.ToString();
+			Vq.GetComponent<Text>().text = "VQ : "+GlobalVariables.vq.ToString();
 			
 			GlobalVariables.Save2 ();
 			GlobalVariables.Save3 ();
