@@ -131,7 +131,7 @@ public class GamePlay : MonoBehaviour {
 		}
 		sceneChange = false;
 		timeFlag = false;
-		WordText.GetComponent<Text>().text = string.Empty;
+		WordText.text = string.Empty;
 		// CheckLevel must run before CallGenerate and CurrentCharacter, because both read word and
 		// setOfChars, which it fills.
 		CheckLevel ();
@@ -164,7 +164,7 @@ public class GamePlay : MonoBehaviour {
 		if (level != 1) {
 			GameEnemy.SetActive (true);
 		}
-		WordText.GetComponent<Text>().text = word;
+		WordText.text = word;
 		timeFlag = true;	
 	}
 
@@ -503,7 +503,7 @@ public class GamePlay : MonoBehaviour {
 	public void StageOver(){
 		timeFlag = false;
 		scoring.CalculateScore ();
-		WordText.GetComponent<Text>().text = string.Empty;
+		WordText.text = string.Empty;
 		NoOfCharacters = 0;
 		CharPosToDisplay = 0;
 		i = 0;

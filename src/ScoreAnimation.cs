@@ -30,7 +30,7 @@ public class ScoreAnimation : MonoBehaviour
             // Lerps from the value already shown toward score, which gives an easing-out count;
             // the last value shown may still be short of score.
             scoreToDisplay = Mathf.Lerp(scoreToDisplay, score, lerpTime / duration);
-            FinalScore.GetComponent<Text>().text = " Final Score = " + scoreToDisplay.ToString("0"); ;
+            FinalScore.text = " Final Score = " + scoreToDisplay.ToString("0");
             // WaitForSeconds uses scaled time while lerpTime advances with unscaled time, so when
             // timeScale is 0 this loop waits and never finishes.
             yield return new WaitForSeconds(0.01f);

@@ -361,20 +361,19 @@ public class Scoring : MonoBehaviour
     private void DisplayScore()
     {
 
-        // GetComponent on a Text returns the same Text, so these fields are used directly.
-        StageCompleted.GetComponent<Text>().text =  "Completion Bonus : " + stageCompletedScore;
-        TimeBonus.GetComponent<Text>().text = "Time Bonus : " + timeBonus;
-        DistanceBonus.GetComponent<Text>().text = "Distance Bonus : " + distanceBonus;
-        AirBonus.GetComponent<Text>().text = " Air Bonus :" + airBonus;
-        Penalty.GetComponent<Text>().text = " Penalty : -" + penalty;
-        FinalScore.GetComponent<Text>().text = " Final Score :" + finalScore;
-        Vq.GetComponent<Text>().text = " VQ :" + vq;
+        StageCompleted.text =  "Completion Bonus : " + stageCompletedScore;
+        TimeBonus.text = "Time Bonus : " + timeBonus;
+        DistanceBonus.text = "Distance Bonus : " + distanceBonus;
+        AirBonus.text = " Air Bonus :" + airBonus;
+        Penalty.text = " Penalty : -" + penalty;
+        FinalScore.text = " Final Score :" + finalScore;
+        Vq.text = " VQ :" + vq;
     }
 
     //Displays Score for Level 6 
     private void DisplayScoreLevel6()
     {
-        Vq.GetComponent<Text>().text = " VQ :" + vq;
+        Vq.text = " VQ :" + vq;
     }
 
 

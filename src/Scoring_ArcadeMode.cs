@@ -43,31 +43,31 @@ public class Scoring_ArcadeMode : MonoBehaviour
         {
             // The "n0" format adds thousands separators and no decimals, so 12345 shows as
             // "12,345".
-            HighScore.GetComponent<Text>().text = "High Score : " + GlobalVariables.ArcadeModeL1HighScore.ToString("n0");
+            HighScore.text = "High Score : " + GlobalVariables.ArcadeModeL1HighScore.ToString("n0");
         }
        if (SceneManager.GetActiveScene().name == "Level2_ArcadeMode")
         {
-            HighScore.GetComponent<Text>().text = "High Score : " + GlobalVariables.ArcadeModeL2HighScore.ToString("n0");
+            HighScore.text = "High Score : " + GlobalVariables.ArcadeModeL2HighScore.ToString("n0");
         }
         if (SceneManager.GetActiveScene().name == "Level3_ArcadeMode")
         {
-            HighScore.GetComponent<Text>().text = "High Score : " + GlobalVariables.ArcadeModeL3HighScore.ToString("n0");
+            HighScore.text = "High Score : " + GlobalVariables.ArcadeModeL3HighScore.ToString("n0");
         }
         if (SceneManager.GetActiveScene().name == "Level4_ArcadeMode")
         {
-            HighScore.GetComponent<Text>().text = "High Score : " + GlobalVariables.ArcadeModeL4HighScore.ToString("n0");
+            HighScore.text = "High Score : " + GlobalVariables.ArcadeModeL4HighScore.ToString("n0");
         }
         if (SceneManager.GetActiveScene().name == "Level5_ArcadeMode")
         {
-            HighScore.GetComponent<Text>().text = "High Score : " + GlobalVariables.ArcadeModeL5HighScore.ToString("n0");
+            HighScore.text = "High Score : " + GlobalVariables.ArcadeModeL5HighScore.ToString("n0");
         }
         if (SceneManager.GetActiveScene().name == "Level6_ArcadeMode")
         {
-            HighScore.GetComponent<Text>().text = "High Score : " + GlobalVariables.ArcadeModeL6HighScore.ToString("n0");  
+            HighScore.text = "High Score : " + GlobalVariables.ArcadeModeL6HighScore.ToString("n0");  
         }
 
         //this just displays the current score the user has achieved when they go to a new level
-        CurrentScore.GetComponent<Text>().text = "Score :" + GlobalVariables.currentScore.ToString("n0");
+        CurrentScore.text = "Score :" + GlobalVariables.currentScore.ToString("n0");
     }
 
     //method to calculate the total distance travelled by the player
@@ -169,7 +169,7 @@ public class Scoring_ArcadeMode : MonoBehaviour
         if (GlobalVariables.currentScore > GlobalVariables.ArcadeModeL1HighScore)
         {
             GlobalVariables.ArcadeModeL1HighScore = GlobalVariables.currentScore;
-            HighScore.GetComponent<Text>().text = "High Score : " + GlobalVariables.ArcadeModeL1HighScore.ToString("n0");
+            HighScore.text = "High Score : " + GlobalVariables.ArcadeModeL1HighScore.ToString("n0");
 
             // Save4 runs before the leaderboard call, so the local best is kept no matter what
             // that call does.
@@ -233,7 +233,7 @@ public class Scoring_ArcadeMode : MonoBehaviour
         if (GlobalVariables.currentScore > GlobalVariables.ArcadeModeL2HighScore)
         {
             GlobalVariables.ArcadeModeL2HighScore = GlobalVariables.currentScore;
-            HighScore.GetComponent<Text>().text = "High Score : " + GlobalVariables.ArcadeModeL2HighScore.ToString("n0");
+            HighScore.text = "High Score : " + GlobalVariables.ArcadeModeL2HighScore.ToString("n0");
 
             GlobalVariables.Save4();
 
@@ -293,7 +293,7 @@ public class Scoring_ArcadeMode : MonoBehaviour
         if (GlobalVariables.currentScore > GlobalVariables.ArcadeModeL3HighScore)
         {
             GlobalVariables.ArcadeModeL3HighScore = GlobalVariables.currentScore;
-            HighScore.GetComponent<Text>().text = "High Score : " + GlobalVariables.ArcadeModeL3HighScore.ToString("n0");
+            HighScore.text = "High Score : " + GlobalVariables.ArcadeModeL3HighScore.ToString("n0");
 
             GlobalVariables.Save4();
 
@@ -355,7 +355,7 @@ public class Scoring_ArcadeMode : MonoBehaviour
         if (GlobalVariables.currentScore > GlobalVariables.ArcadeModeL4HighScore)
         {
             GlobalVariables.ArcadeModeL4HighScore = GlobalVariables.currentScore;
-            HighScore.GetComponent<Text>().text = "High Score : " + GlobalVariables.ArcadeModeL4HighScore.ToString("n0");
+            HighScore.text = "High Score : " + GlobalVariables.ArcadeModeL4HighScore.ToString("n0");
 
             GlobalVariables.Save4();
 
@@ -415,7 +415,7 @@ public class Scoring_ArcadeMode : MonoBehaviour
         if (GlobalVariables.currentScore > GlobalVariables.ArcadeModeL5HighScore)
         {
             GlobalVariables.ArcadeModeL5HighScore = GlobalVariables.currentScore;
-            HighScore.GetComponent<Text>().text = "High Score : " + GlobalVariables.ArcadeModeL5HighScore.ToString("n0");
+            HighScore.text = "High Score : " + GlobalVariables.ArcadeModeL5HighScore.ToString("n0");
 
             GlobalVariables.Save4();
 
@@ -436,7 +436,7 @@ public class Scoring_ArcadeMode : MonoBehaviour
         if (GlobalVariables.currentScore > GlobalVariables.ArcadeModeL6HighScore)
         {
             GlobalVariables.ArcadeModeL6HighScore = GlobalVariables.currentScore;
-            HighScore.GetComponent<Text>().text = "High Score : " + GlobalVariables.ArcadeModeL6HighScore.ToString("n0");
+            HighScore.text = "High Score : " + GlobalVariables.ArcadeModeL6HighScore.ToString("n0");
 
             GlobalVariables.Save4();
 
@@ -452,14 +452,14 @@ public class Scoring_ArcadeMode : MonoBehaviour
     private void DisplayScore()
     {
 
-        StageCompleted.GetComponent<Text>().text =  "Completion Bonus : " + stageCompletedScore;
-        TimeBonus.GetComponent<Text>().text = "Time Bonus : " + timeBonus;
-        DistanceBonus.GetComponent<Text>().text = "Distance Bonus : " + distanceBonus;
+        StageCompleted.text =  "Completion Bonus : " + stageCompletedScore;
+        TimeBonus.text = "Time Bonus : " + timeBonus;
+        DistanceBonus.text = "Distance Bonus : " + distanceBonus;
         // The penalty is shown after a minus sign, so a value of 40 displays as "-40".
-        AirBonus.GetComponent<Text>().text = " Air Bonus :" + airBonus;
-        Penalty.GetComponent<Text>().text = " Penalty : -" + penalty;
-        FinalScore.GetComponent<Text>().text = " Final Score :" + finalScore;
-        CurrentScore.GetComponent<Text>().text = "Score :" + GlobalVariables.currentScore.ToString("n0");
+        AirBonus.text = " Air Bonus :" + airBonus;
+        Penalty.text = " Penalty : -" + penalty;
+        FinalScore.text = " Final Score :" + finalScore;
+        CurrentScore.text = "Score :" + GlobalVariables.currentScore.ToString("n0");
 
 
     }
@@ -469,8 +469,8 @@ public class Scoring_ArcadeMode : MonoBehaviour
     private void DisplayScoreLevel6()
     {
 
-        CurrentScore.GetComponent<Text>().text = "Score :" + GlobalVariables.currentScore.ToString("n0");
-        FinalScore.GetComponent<Text>().text = " Final Score :" + finalScore.ToString();
+        CurrentScore.text = "Score :" + GlobalVariables.currentScore.ToString("n0");
+        FinalScore.text = " Final Score :" + finalScore.ToString();
     }
 
 
