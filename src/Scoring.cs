@@ -32,20 +32,20 @@ public class Scoring : MonoBehaviour
     {
         totalDistance = 0;
         previousPosition = transform.position;
-        // The car is sampled once a second, so curves taken between samples count as straight
+        // The player is sampled once a second, so curves taken between samples count as straight
         // lines and the path comes out short.
         InvokeRepeating("CalculateDistance", 0f, 1f); //calculates distance every 1 seconds   
     }
 
     void CalculateDistance()
     {
-        Vector3 CarPosition = transform.position;
+        Vector3 playerPosition = transform.position;
         // Height is ignored so jumps and falls add nothing to the distance.
-        CarPosition.y = 0;
+        playerPosition.y = 0;
         previousPosition.y = 0;
         // Whole units go to totalDistance and the fraction left is carried into the next sample.
-        // The first sample is measured from where the car stood at Start.
-        float step = (CarPosition - previousPosition).magnitude + distanceFraction;
+        // The first sample is measured from where the player stood at Start.
+        float step = (playerPosition - previousPosition).magnitude + distanceFraction;
         totalDistance += (int)step;
         distanceFraction = step - (int)step;
         previousPosition = transform.position;
@@ -119,8 +119,8 @@ public class Scoring : MonoBehaviour
             timeBonus = 0;
         }
     
-        // Grows negative once more than 2000 units are driven, and it has no floor, so a long
-        // drive takes points off the final score.
+        // Grows negative once more than 2000 units are covered, and it has no floor, so a long
+        // run takes points off the final score.
         distanceBonus = 2000 - totalDistance ;
 
         airBonus = 200 * GamePlay.letterCollectedInAir;

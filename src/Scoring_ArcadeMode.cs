@@ -73,11 +73,11 @@ public class Scoring_ArcadeMode : MonoBehaviour
     //method to calculate the total distance travelled by the player
     void CalculateDistance()
     {
-        Vector3 CarPosition = transform.position;
-        CarPosition.y = 0;
+        Vector3 playerPosition = transform.position;
+        playerPosition.y = 0;
         previousPosition.y = 0;
         // Whole units go to totalDistance and the fraction left is carried into the next sample.
-        float step = (CarPosition - previousPosition).magnitude + distanceFraction;
+        float step = (playerPosition - previousPosition).magnitude + distanceFraction;
         totalDistance += (int)step;
         distanceFraction = step - (int)step;
         previousPosition = transform.position;
