@@ -49,12 +49,12 @@ public static class GlobalVariables {
 	
 	public static int increaseSpeedTime = 30; 
 	
-	public static int increaseContinue = 1; 
-
 	/// <summary>
 	/// Number of extra continues the player is allowed, not a duration in seconds like the other
 	/// power-up values around it.
 	/// </summary>
+	public static int increaseContinue = 1; 
+
 	public static int shieldTime = 30; 
 	
 	public static int magnetTime = 30; 
