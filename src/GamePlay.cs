@@ -38,7 +38,7 @@ public class GamePlay : MonoBehaviour {
 	public GameObject stageMenu;
 	public GameObject DeadPanel;
 	bool sceneChange;
-	Animation anim2;
+	Animation gameWordAnimation;
 	public Scoring scoring;
 	public PlayerSounds playersounds;
 	public Sprite GameSprite;
@@ -338,8 +338,8 @@ public class GamePlay : MonoBehaviour {
 	}
 
 	void AnswerText(){
-		anim2 = GameWord.GetComponent<Animation>();
-		anim2.Play ("GameWord");
+		gameWordAnimation = GameWord.GetComponent<Animation>();
+		gameWordAnimation.Play ("GameWord");
 		GameObject[] GameAnswers = GameObject.FindGameObjectsWithTag("GameWord");
 		foreach(GameObject G in GameAnswers){
 			G.GetComponentInChildren<Text>().CrossFadeAlpha(1, 2, false);
