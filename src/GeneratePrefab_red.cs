@@ -4,6 +4,4 @@ using UnityEngine;
 /// Has no fields or behaviour of its own.
 /// </summary>
 public class GeneratePrefab_red : MonoBehaviour {
-	public GeneratePrefab_red(){
-	}
 }
